@@ -1,0 +1,90 @@
+using System.Drawing;
+using System.Windows.Forms;
+using VelsaTo.QualityControl.UpdateManager;
+using DebugInterface;
+using MPDebugClient.Properties;
+
+namespace MPDebugClient
+{
+	/// <summary>
+	/// Post source window. The status bar shows "line:column".
+	/// </summary>
+	public class PSTFocusedView : FocusedView
+	{
+		private int m_nlastPos = -1;
+
+		public PSTFocusedView(NativeResourceReader resourceReader, ServerInterface serverInterface)
+			: base(resourceReader, serverInterface)
+		{
+			SetContextMenu(isNci: false);
+			// The saved position takes effect because the designer sets StartPosition to Manual.
+			base.Location = Settings.Default.PSTWindowLocation;
+			base.Size = Settings.Default.PSTWindowClientSize;
+		}
+
+		protected override void FocusedView_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			// A user close only hides the window, so the same instance is shown again. Other close
+			// reasons save the settings and drop the parent's reference.
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				base.Visible = false;
+				Hide();
+				e.Cancel = true;
+				return;
+			}
+			Settings.Default.pstViewIsVisible = base.Visible;
+			Settings.Default.PSTWindowLocation = base.Location;
+			if (base.WindowState == FormWindowState.Normal)
+			{
+				Settings.Default.PSTWindowClientSize = base.Size;
+			}
+			else
+			{
+				// When maximized or minimized, the normal size is stored so a restart does not
+				// open at the full or minimized size.
+				Settings.Default.PSTWindowClientSize = base.RestoreBounds.Size;
+			}
+			Settings.Default.Save();
+			((MPDebugClientForm)base.MdiParent).m_PSTFormView = null;
+		}
+
+		public override void UpdateCursorLocations()
+		{
+			if (!FocusedTextBox.IsDisposed)
+			{
+				int lineFromCharIndex = FocusedTextBox.GetLineFromCharIndex(FocusedTextBox.SelectionStart);
+				// Both values are 1-based, so a caret at the start of the text shows "1:1".
+				int num = FocusedTextBox.SelectionStart - FocusedTextBox.GetFirstCharIndexOfCurrentLine() + 1;
+				statusText.Text = $"{lineFromCharIndex + 1}:{num}";
+			}
+		}
+
+		public override void FocusedTextBox_MouseDown(object sender, MouseEventArgs e)
+		{
+			m_mouseChar = FocusedTextBox.GetCharIndexFromPosition(e.Location);
+			m_mouseLine = FocusedTextBox.GetLineFromCharIndex(m_mouseChar);
+			if (e.Button == MouseButtons.Right)
+			{
+				// Focusing on a right click fires Enter, so the parent's focused view is set
+				// before the menu runs.
+				FocusedTextBox.Focus();
+			}
+		}
+
+		public override void UpdatelineColumnTimer()
+		{
+			if (!FocusedTextBox.IsDisposed)
+			{
+				int selectionStart = FocusedTextBox.SelectionStart;
+				// Refreshes only when the caret moved. The initial -1 makes the first tick always
+				// update.
+				if (m_nlastPos != selectionStart)
+				{
+					UpdateCursorLocations();
+					m_nlastPos = selectionStart;
+				}
+			}
+		}
+	}
+}
