@@ -18,6 +18,7 @@ namespace MPDebugClient
 
         private System.ComponentModel.IContainer components;
         private Button okButton;
+        private Button cancelButton;
         private Button fontButton;
         private Label textBoxDescription;
         public System.Drawing.Font m_font;
@@ -115,6 +116,7 @@ namespace MPDebugClient
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ConfigurationForm));
             this.okButton = new System.Windows.Forms.Button();
+            this.cancelButton = new System.Windows.Forms.Button();
             this.textBoxDescription = new System.Windows.Forms.Label();
             this.chkBoxNCLineBuilding = new System.Windows.Forms.CheckBox();
             this.groupBoxNC = new System.Windows.Forms.GroupBox();
@@ -133,6 +135,17 @@ namespace MPDebugClient
             this.okButton.Text = "OK";
             this.okButton.UseVisualStyleBackColor = true;
             this.okButton.Click += new System.EventHandler(this.okButton_Click);
+            // 
+            // cancelButton
+            // 
+            this.cancelButton.Location = new System.Drawing.Point(133, 234);
+            this.cancelButton.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
+            this.cancelButton.Name = "cancelButton";
+            this.cancelButton.Size = new System.Drawing.Size(75, 23);
+            this.cancelButton.TabIndex = 9;
+            this.cancelButton.Text = "Cancel";
+            this.cancelButton.UseVisualStyleBackColor = true;
+            this.cancelButton.Click += new System.EventHandler(this.cancelButton_Click);
             // 
             // textBoxDescription
             // 
@@ -203,6 +216,8 @@ namespace MPDebugClient
             this.Controls.Add(this.groupBoxNC);
             this.Controls.Add(this.chkBoxNCLineBuilding);
             this.Controls.Add(this.okButton);
+            this.Controls.Add(this.cancelButton);
+            this.CancelButton = this.cancelButton;
             this.Controls.Add(this.fontButton);
             this.Controls.Add(this.textBoxDescription);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
