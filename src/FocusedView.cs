@@ -240,7 +240,12 @@ namespace MPDebugClient
 
 		protected virtual void FocusedTextBox_Click(object sender, EventArgs e)
 		{
-			FocusedTextBox.SelectedText = "";
+			// The Windows control refuses the replacement while read-only; Mono's replaces the
+			// text all the same, which would delete what a click-and-drag selects.
+			if (!FocusedTextBox.ReadOnly)
+			{
+				FocusedTextBox.SelectedText = "";
+			}
 		}
 
 		protected virtual void FocusedTextBox_DoubleClick(object sender, EventArgs e)
@@ -402,6 +407,9 @@ namespace MPDebugClient
 			this.FocusedTextBox.Text = "";
 			this.FocusedTextBox.WordWrap = false;
 			this.FocusedTextBox.Enter += new System.EventHandler(this.FocusedTextBox_Enter);
+			// Mono raises Enter only when focus moves inside this window, not when the user comes
+			// back to it from another view, so GotFocus registers the view as well.
+			this.FocusedTextBox.GotFocus += new System.EventHandler(this.FocusedTextBox_Enter);
 			this.FocusedTextBox.DoubleClick += new System.EventHandler(this.FocusedTextBox_DoubleClick);
 			this.FocusedTextBox.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FocusedTextBox_MouseDown);
 			this.FocusedTextBox.Click += new System.EventHandler(this.FocusedTextBox_Click);
@@ -558,6 +566,7 @@ namespace MPDebugClient
 			this.listViewNC.Visible = false;
 			this.listViewNC.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.listViewNC_MouseDoubleClick);
 			this.listViewNC.Enter += new System.EventHandler(this.listViewNC_Enter);
+			this.listViewNC.GotFocus += new System.EventHandler(this.listViewNC_Enter);
 			// 
 			// columnHeader0
 			// 

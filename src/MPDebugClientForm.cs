@@ -332,7 +332,7 @@ namespace MPDebugClient
 		}
 
 		/// <summary>
-		/// Sets or clears a breakpoint on the caret line of the focused PST or NCI view, marked red.
+		/// Sets or clears a breakpoint on the caret line of the focused PST or NCI view, its text marked red.
 		/// </summary>
 		public void toggleBreakpointToolStripMenuItem_Click(object sender, EventArgs e)
 		{
@@ -351,7 +351,7 @@ namespace MPDebugClient
 				breakpoints.Remove(nLine);
 			}
 			textBox.Select(textBox.GetFirstCharIndexFromLine(nLine), textBox.Lines.Length > nLine ? textBox.Lines[nLine].Length : 0);
-			textBox.SelectionBackColor = bSet ? Color.Red : textBox.BackColor;
+			textBox.SelectionColor = bSet ? Color.Red : textBox.ForeColor;
 			textBox.Select(nSelectionStart, nSelectionLength);
 		}
 

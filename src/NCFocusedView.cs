@@ -146,6 +146,7 @@ namespace MPDebugClient
 				newList.View = View.Details;
 				newList.Visible = true;
 				newList.Enter += new System.EventHandler( listViewNC_Enter );
+				newList.GotFocus += new System.EventHandler( listViewNC_Enter );
 				newList.MouseDoubleClick += new MouseEventHandler( listViewNC_MouseDoubleClick );
 				columnHeaderTab0.Text = String.Format( _ResourceReader.GetString( 1052 ) );
 				// New tabs copy the current widths of the first list, so hidden columns stay
@@ -173,6 +174,9 @@ namespace MPDebugClient
 				// New tabs go in front at index 0, and AddOutput always writes to the list on tab
 				// 0, so output goes to the newest tab.
 				tabControlFocusedView.TabPages.Insert( 0, newTP );
+				// Mono keeps showing the page that was in front while the index stays 0, so the
+				// selection passes through index 1 to show the new page.
+				tabControlFocusedView.SelectedIndex = 1;
 				tabControlFocusedView.SelectedIndex = 0;
 			}
 			m_nNCLine = 1;
@@ -365,6 +369,8 @@ namespace MPDebugClient
 			if( tabControlFocusedView.TabPages.Count > 1 )
 			{
 				tabControlFocusedView.TabPages.Remove( tabControlFocusedView.SelectedTab );
+				// Mono selects the next page without showing it.
+				tabControlFocusedView.SelectedTab.Show();
 			}
 		}
 
