@@ -221,6 +221,23 @@ namespace MPDebugClient
 			return true;
 		}
 
+		/// <summary>
+		/// Mono offers a shortcut to the hidden menus of all the views alike and the first view's
+		/// menu takes it, so this view's own menu goes first.
+		/// </summary>
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			foreach (ToolStripMenuItem item in FocusedViewMenu.DropDownItems)
+			{
+				if (item.ShortcutKeys == keyData)
+				{
+					item.PerformClick();
+					return true;
+				}
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
+
 		protected virtual void editCopyToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			FocusedTextBox.Copy();

@@ -1,6 +1,7 @@
 // Settings of the debugger client, kept per user: the text font, the places, sizes and visibility
 // of the views and dialogs, and the NC view's column widths. The defaults lay the four views out
 // side by side.
+using System;
 using System.Configuration;
 
 namespace MPDebugClient.Properties
@@ -19,8 +20,18 @@ namespace MPDebugClient.Properties
 		public System.Drawing.Font debuggerTextFont
 		{
 			get { return (System.Drawing.Font)this["debuggerTextFont"]; }
-			set { this["debuggerTextFont"] = value; }
+			set
+			{
+				this["debuggerTextFont"] = value;
+				debuggerTextFontChanged?.Invoke(this, EventArgs.Empty);
+			}
 		}
+
+		/// <summary>
+		/// Mono's bindings follow a "property name + Changed" event, not PropertyChanged; this one
+		/// carries a font chosen in the configuration to the views bound to the setting.
+		/// </summary>
+		public event EventHandler debuggerTextFontChanged;
 
 		[UserScopedSetting]
 		[DefaultSettingValue("200, 150")]

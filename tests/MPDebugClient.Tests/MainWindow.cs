@@ -38,26 +38,65 @@ namespace MPDebugClient.Tests
 		}
 
 		/// <summary>
-		/// Runs the action, closes each message box it shows and gives their texts.
+		/// Runs the action and hands each modal dialog it opens to answer, which closes it.
 		/// </summary>
-		public static List<string> MessagesOf(Action action)
+		public static void Answer(Action action, Action<Form> answer)
 		{
-			List<string> texts = new List<string>();
 			using (Timer timer = new Timer())
 			{
 				timer.Interval = 50;
 				timer.Tick += delegate
 				{
-					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
 					{
-						texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-						box.Close();
+						answer(dialog);
 					}
 				};
 				timer.Start();
 				action();
 			}
+		}
+
+		/// <summary>
+		/// Runs the action, closes each message box it shows and gives their texts.
+		/// </summary>
+		public static List<string> MessagesOf(Action action)
+		{
+			List<string> texts = new List<string>();
+			Answer(action, box =>
+			{
+				texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+				box.Close();
+			});
 			return texts;
+		}
+
+		public static string[] Row(ListView list, int index)
+		{
+			return list.Items[index].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
+		}
+
+		public static string Status(FocusedView view)
+		{
+			view.UpdateCursorLocations();
+			return view.statusText.Text;
+		}
+
+		public static void Caret(FocusedView view, int line, int column = 1)
+		{
+			view.FocusedTextBox.Select(view.FocusedTextBox.GetFirstCharIndexFromLine(line - 1) + column - 1, 0);
+		}
+
+		public static System.Drawing.Color LineColor(FocusedView view, int line)
+		{
+			Caret(view, line);
+			view.FocusedTextBox.SelectionLength = 1;
+			return view.FocusedTextBox.SelectionColor;
+		}
+
+		public static void Invoke(object target, string method, params object[] args)
+		{
+			target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, args);
 		}
 	}
 }

@@ -9,34 +9,6 @@ namespace MPDebugClient.Tests
 	{
 		private const string BreakRun = "NC|0|psof|9|5|0|N10 G90|psof|1\nNC|0|psof|10|5|1|N20 T1 M6|psof|2\nNC|0|psof|11|5|2|N30 M3|psof|3\n";
 
-		private static string[] Row(ListView list, int index)
-		{
-			return list.Items[index].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
-		}
-
-		private static string Status(FocusedView view)
-		{
-			view.UpdateCursorLocations();
-			return view.statusText.Text;
-		}
-
-		private static void Caret(FocusedView view, int line, int column = 1)
-		{
-			view.FocusedTextBox.Select(view.FocusedTextBox.GetFirstCharIndexFromLine(line - 1) + column - 1, 0);
-		}
-
-		private static System.Drawing.Color LineColor(FocusedView view, int line)
-		{
-			Caret(view, line);
-			view.FocusedTextBox.SelectionLength = 1;
-			return view.FocusedTextBox.SelectionColor;
-		}
-
-		private static void Invoke(object target, string handler, params object[] args)
-		{
-			target.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, args);
-		}
-
 		[Fact]
 		public void StepAddsTheRowMovesTheCaretsAndRefreshesTheWatches()
 		{
@@ -46,12 +18,12 @@ namespace MPDebugClient.Tests
 				form.m_PSTFormView.FocusedTextBox.Select(form.m_PSTFormView.FocusedTextBox.GetFirstCharIndexFromLine(1), 3);
 				form.addwatchToolStripMenuItem_Click(null, null);
 				form.stepToolStripMenuItem_Click(null, null);
-				Assert.Equal(new[] { "1", "0", "0", "O1000 (SAMPLE)", "pheader[PST:6,5]", "pheader" }, Row(form.m_NCFormView.listViewNC, 0));
-				Assert.Equal("6:5", Status(form.m_PSTFormView));
-				Assert.Equal("1", Status(form.m_NCIFormView));
+				Assert.Equal(new[] { "1", "0", "0", "O1000 (SAMPLE)", "pheader[PST:6,5]", "pheader" }, MainWindow.Row(form.m_NCFormView.listViewNC, 0));
+				Assert.Equal("6:5", MainWindow.Status(form.m_PSTFormView));
+				Assert.Equal("1", MainWindow.Status(form.m_NCIFormView));
 				Assert.Equal("O1000 (SAMPLE)", form.m_NCFormView.currentOutput.Text);
 				Assert.Equal("pheader", form.m_NCFormView.currentStackTrace.Text);
-				Assert.Equal(new[] { "seq", "10" }, Row(form.watchList, 0));
+				Assert.Equal(new[] { "seq", "10" }, MainWindow.Row(form.watchList, 0));
 				form.stepToolStripMenuItem_Click(null, null);
 				Assert.Equal("[PST:1,1] post started\n", form.m_ERRFormView.FocusedTextBox.Text);
 			}
@@ -63,11 +35,11 @@ namespace MPDebugClient.Tests
 			using (MPDebugClientForm form = MainWindow.Open(BreakRun))
 			{
 				form.m_focusedView = form.m_PSTFormView;
-				Caret(form.m_PSTFormView, 10);
+				MainWindow.Caret(form.m_PSTFormView, 10);
 				form.toggleBreakpointToolStripMenuItem_Click(null, null);
 				form.runToolStripMenuItem_Click(null, null);
 				Assert.Equal(2, form.m_NCFormView.listViewNC.Items.Count);
-				Assert.Equal("10:5", Status(form.m_PSTFormView));
+				Assert.Equal("10:5", MainWindow.Status(form.m_PSTFormView));
 				int tabs = form.m_NCFormView.tabControlFocusedView.TabCount;
 				form.runToolStripMenuItem_Click(null, null);
 				Assert.Equal(3, form.m_NCFormView.listViewNC.Items.Count);
@@ -84,17 +56,17 @@ namespace MPDebugClient.Tests
 			using (MPDebugClientForm form = MainWindow.Open(BreakRun))
 			{
 				form.m_focusedView = form.m_NCIFormView;
-				Caret(form.m_NCIFormView, 2);
+				MainWindow.Caret(form.m_NCIFormView, 2);
 				form.toggleBreakpointToolStripMenuItem_Click(null, null);
-				Assert.Equal(System.Drawing.Color.Red, LineColor(form.m_NCIFormView, 2));
+				Assert.Equal(System.Drawing.Color.Red, MainWindow.LineColor(form.m_NCIFormView, 2));
 				form.runToolStripMenuItem_Click(null, null);
 				Assert.Equal(2, form.m_NCFormView.listViewNC.Items.Count);
 				int tabs = form.m_NCFormView.tabControlFocusedView.TabCount;
 				form.stopToolStripMenuItem_Click(null, null);
 				form.m_focusedView = form.m_NCIFormView;
-				Caret(form.m_NCIFormView, 2);
+				MainWindow.Caret(form.m_NCIFormView, 2);
 				form.toggleBreakpointToolStripMenuItem_Click(null, null);
-				Assert.Equal(form.m_NCIFormView.FocusedTextBox.ForeColor, LineColor(form.m_NCIFormView, 2));
+				Assert.Equal(form.m_NCIFormView.FocusedTextBox.ForeColor, MainWindow.LineColor(form.m_NCIFormView, 2));
 				form.runToolStripMenuItem_Click(null, null);
 				Assert.Equal(tabs + 1, form.m_NCFormView.tabControlFocusedView.TabCount);
 				Assert.Equal(3, form.m_NCFormView.listViewNC.Items.Count);
@@ -108,7 +80,7 @@ namespace MPDebugClient.Tests
 			using (MPDebugClientForm form = MainWindow.Open(run))
 			{
 				form.runToolStripMenuItem_Click(null, null);
-				Assert.Equal("N10 G90", Row(form.m_NCFormView.listViewNC, 0)[3]);
+				Assert.Equal("N10 G90", MainWindow.Row(form.m_NCFormView.listViewNC, 0)[3]);
 				Assert.Single(form.m_NCFormView.listViewNC.Items.Cast<ListViewItem>());
 				typeof(MPDebugClientForm).GetField("m_bNCLineBuilding", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, true);
 				form.runToolStripMenuItem_Click(null, null);
@@ -123,11 +95,11 @@ namespace MPDebugClient.Tests
 			{
 				form.stepToolStripMenuItem_Click(null, null);
 				form.m_focusedView = form.m_PSTFormView;
-				Caret(form.m_PSTFormView, 3, 3);
+				MainWindow.Caret(form.m_PSTFormView, 3, 3);
 				form.addwatchToolStripMenuItem_Click(null, null);
-				Assert.Equal(new[] { "feed", "" }, Row(form.watchList, 0));
+				Assert.Equal(new[] { "feed", "" }, MainWindow.Row(form.watchList, 0));
 				form.m_PSTFormView.FocusedTextBox.Select(form.m_PSTFormView.FocusedTextBox.GetFirstCharIndexFromLine(2) + 4, 3);
-				Assert.Equal(new[] { "(Bad watch: the selection holds no identifier.)" }.Select(m => m.Trim('(', ')')), MainWindow.MessagesOf(() => form.addwatchToolStripMenuItem_Click(null, null)));
+				Assert.Equal(new[] { "Bad watch: the selection holds no identifier." }, MainWindow.MessagesOf(() => form.addwatchToolStripMenuItem_Click(null, null)));
 				Assert.Single(form.watchList.Items.Cast<ListViewItem>());
 			}
 		}
@@ -140,14 +112,14 @@ namespace MPDebugClient.Tests
 				form.runToolStripMenuItem_Click(null, null);
 				ListView list = form.m_NCFormView.listViewNC;
 				list.Items[8].Selected = true;
-				Invoke(form.m_NCFormView, "listViewNC_MouseDoubleClick", null, null);
-				Assert.Equal("20:23", Status(form.m_PSTFormView));
-				Assert.Equal("6", Status(form.m_NCIFormView));
+				MainWindow.Invoke(form.m_NCFormView, "listViewNC_MouseDoubleClick", null, null);
+				Assert.Equal("20:23", MainWindow.Status(form.m_PSTFormView));
+				Assert.Equal("6", MainWindow.Status(form.m_NCIFormView));
 				RichTextBox err = form.m_ERRFormView.FocusedTextBox;
 				err.Select(err.GetFirstCharIndexFromLine(1) + 3, 0);
-				Invoke(form.m_ERRFormView, "FocusedTextBox_DoubleClick", null, null);
-				Assert.Equal("17:23", Status(form.m_PSTFormView));
-				Assert.Equal("4", Status(form.m_NCIFormView));
+				MainWindow.Invoke(form.m_ERRFormView, "FocusedTextBox_DoubleClick", null, null);
+				Assert.Equal("17:23", MainWindow.Status(form.m_PSTFormView));
+				Assert.Equal("4", MainWindow.Status(form.m_NCIFormView));
 			}
 		}
 
@@ -156,9 +128,13 @@ namespace MPDebugClient.Tests
 		{
 			using (MPDebugClientForm form = MainWindow.Open())
 			{
-				Caret(form.m_PSTFormView, 2, 2);
-				Invoke(form.m_PSTFormView, "FocusedTextBox_DoubleClick", null, null);
-				Assert.Equal("seq", form.m_PSTFormView.FocusedTextBox.SelectedText);
+				RichTextBox pst = form.m_PSTFormView.FocusedTextBox;
+				string text = pst.Text;
+				pst.Select(pst.GetFirstCharIndexFromLine(1) + 1, 3);
+				MainWindow.Invoke(form.m_PSTFormView, "FocusedTextBox_Click", null, null);
+				MainWindow.Invoke(form.m_PSTFormView, "FocusedTextBox_DoubleClick", null, null);
+				Assert.Equal("seq", pst.SelectedText);
+				Assert.Equal(text, pst.Text);
 			}
 		}
 	}
