@@ -332,7 +332,8 @@ namespace MPDebugClient
 		}
 
 		/// <summary>
-		/// Sets or clears a breakpoint on the caret line of the focused PST or NCI view, its text marked red.
+		/// Sets or clears a breakpoint on the caret line of the focused PST or NCI view; the line's
+		/// text turns red while it holds one.
 		/// </summary>
 		public void toggleBreakpointToolStripMenuItem_Click(object sender, EventArgs e)
 		{
