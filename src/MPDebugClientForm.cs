@@ -57,8 +57,6 @@ namespace MPDebugClient
 
 		private bool m_bRunningTurbo;
 
-		private bool m_bStopRequested;
-
 		/// <summary>
 		/// Breakpoints as 0-based line indexes of the PST and NCI text.
 		/// </summary>
@@ -295,7 +293,6 @@ namespace MPDebugClient
 			}
 			m_bRunning = !bTurbo;
 			m_bRunningTurbo = bTurbo;
-			m_bStopRequested = false;
 			AllowDrawing(false);
 			bool bBreak;
 			do
@@ -304,7 +301,7 @@ namespace MPDebugClient
 				// Lets Stop and the window's drawing through while the run goes on.
 				Application.DoEvents();
 			}
-			while (m_bRunActive && !bBreak && !m_bStopRequested);
+			while (m_bRunActive && !bBreak);
 			m_bRunning = false;
 			m_bRunningTurbo = false;
 			AllowDrawing(true);
@@ -327,7 +324,6 @@ namespace MPDebugClient
 		/// </summary>
 		public void stopToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			m_bStopRequested = true;
 			m_bRunActive = false;
 		}
 
