@@ -172,10 +172,11 @@ namespace MPDebugClient
 		public void menuAddWatch_Click(object sender, EventArgs e)
 		{
 			// With nothing selected, the caret moves to the character under the last mouse-down,
-			// so the parent acts on the clicked text.
+			// so the parent acts on the clicked text. Select keeps the length 0: Mono's
+			// SelectionStart setter applies again the last length that code set.
 			if (FocusedTextBox.SelectionLength == 0)
 			{
-				FocusedTextBox.SelectionStart = m_mouseChar;
+				FocusedTextBox.Select(m_mouseChar, 0);
 			}
 			((MPDebugClientForm)base.MdiParent).addwatchToolStripMenuItem_Click(sender, e);
 		}
@@ -184,7 +185,8 @@ namespace MPDebugClient
 		{
 			if (FocusedTextBox.SelectionLength == 0)
 			{
-				FocusedTextBox.SelectionStart = m_mouseChar;
+				// Select, not SelectionStart, for Mono, as in menuAddWatch_Click.
+				FocusedTextBox.Select(m_mouseChar, 0);
 			}
 			MPDebugClientForm mPDebugClientForm = (MPDebugClientForm)base.MdiParent;
 			// Marks this window as the focused view before handing over, since the menu can open

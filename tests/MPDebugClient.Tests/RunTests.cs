@@ -105,6 +105,29 @@ namespace MPDebugClient.Tests
 		}
 
 		[Fact]
+		public void TheContextMenusAddWatchTakesTheIdentifierUnderTheRightClickAfterAnEarlierSelection()
+		{
+			using (MPDebugClientForm form = MainWindow.Open())
+			{
+				RichTextBox pst = form.m_PSTFormView.FocusedTextBox;
+				pst.Select(pst.GetFirstCharIndexFromLine(2) + 1, 2);
+				MainWindow.Invoke(form.m_PSTFormView, "FocusedTextBox_DoubleClick", null, null);
+				Mouse(pst, "OnMouseDown", MouseButtons.Left, pst.GetFirstCharIndexFromLine(3));
+				Mouse(pst, "OnMouseUp", MouseButtons.Left, pst.GetFirstCharIndexFromLine(3));
+				Mouse(pst, "OnMouseDown", MouseButtons.Right, pst.GetFirstCharIndexFromLine(4) + 1);
+				form.m_focusedView = form.m_PSTFormView;
+				form.m_PSTFormView.menuAddWatch_Click(null, null);
+				Assert.Equal("pheader", form.watchList.Items[0].Text);
+			}
+		}
+
+		private static void Mouse(RichTextBox box, string method, MouseButtons button, int charIndex)
+		{
+			System.Drawing.Point at = box.GetPositionFromCharIndex(charIndex);
+			MainWindow.Invoke(box, method, new MouseEventArgs(button, 1, at.X + 2, at.Y + 2, 0));
+		}
+
+		[Fact]
 		public void DoubleClickInTheNCAndERRViewsMovesThePSTAndNCICarets()
 		{
 			using (MPDebugClientForm form = MainWindow.Open())
