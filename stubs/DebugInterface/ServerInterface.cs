@@ -76,14 +76,15 @@ namespace DebugInterface
 		}
 
 		/// <summary>
-		/// query.s names the variable on the way in and holds its value on the way out; false
-		/// where no step has set it.
+		/// query.s names the variable on the way in and holds its value on the way out; where no
+		/// step has set it, query.s is left empty and the result is false.
 		/// </summary>
 		public bool GetVariable(ref VariableQueryRef query)
 		{
 			VariableQueryRef value;
 			if (!_Variables.TryGetValue(query.s, out value))
 			{
+				query.s = "";
 				return false;
 			}
 			query.s = value.s;

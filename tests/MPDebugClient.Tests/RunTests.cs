@@ -118,6 +118,7 @@ namespace MPDebugClient.Tests
 				form.m_focusedView = form.m_PSTFormView;
 				form.m_PSTFormView.menuAddWatch_Click(null, null);
 				Assert.Equal("pheader", form.watchList.Items[0].Text);
+				Assert.Equal("", form.m_NCFormView.currentOutput.Text);
 			}
 		}
 
