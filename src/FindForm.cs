@@ -74,9 +74,9 @@ namespace MPDebugClient
         {
             Settings.Default.findViewLocation = this.Location;
             this.Hide();
-            // Cancelling keeps the form from being disposed, so FindUsing can show it again. Show
-            // on a disposed form would throw.
-            e.Cancel = true;
+            // Cancelling a user close keeps the form from being disposed, so FindUsing can show it
+            // again (Show on a disposed form would throw). An application exit or a shutdown closes it.
+            e.Cancel = (e.CloseReason == CloseReason.UserClosing);
         }
 
         protected override void Dispose(bool disposing)

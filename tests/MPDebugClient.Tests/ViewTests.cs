@@ -69,6 +69,12 @@ namespace MPDebugClient.Tests
 				Assert.Equal("17:9", MainWindow.Status(form.m_PSTFormView));
 				Assert.Equal(new[] { "Search text not found." }, MainWindow.MessagesOf(() => form.findAgainButton.PerformClick()));
 				Assert.Equal("17:9", MainWindow.Status(form.m_PSTFormView));
+				FormClosingEventArgs userClose = new FormClosingEventArgs(CloseReason.UserClosing, false);
+				FormClosingEventArgs exit = new FormClosingEventArgs(CloseReason.ApplicationExitCall, false);
+				MainWindow.Invoke(findForm, "OnFormClosing", userClose);
+				MainWindow.Invoke(findForm, "OnFormClosing", exit);
+				Assert.True(userClose.Cancel);
+				Assert.False(exit.Cancel);
 			}
 		}
 
