@@ -50,8 +50,10 @@ namespace MPDebugClient
 		{
 			int nFirstCharOfLine = FocusedTextBox.GetFirstCharIndexOfCurrentLine();
 			int nCurrentLine = FocusedTextBox.GetLineFromCharIndex( nFirstCharOfLine ) + 1;
-			// Length runs to the start of the next line, so the selection includes the line break.
-			int nLineTotalChars = FocusedTextBox.GetFirstCharIndexFromLine( nCurrentLine ) - nFirstCharOfLine;
+			// Length runs to the start of the next line, so the selection includes the line break;
+			// the last line, which has no next line (-1), runs to the end of the text.
+			int nNextLineFirstChar = FocusedTextBox.GetFirstCharIndexFromLine( nCurrentLine );
+			int nLineTotalChars = ( nNextLineFirstChar < 0 ? FocusedTextBox.TextLength : nNextLineFirstChar ) - nFirstCharOfLine;
 			FocusedTextBox.Select( nFirstCharOfLine, nLineTotalChars );
 			string strLine = FocusedTextBox.SelectedText;
 			//	First check to see if this is ERR model text (Should have [PST:x,y])
