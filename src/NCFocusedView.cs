@@ -224,8 +224,9 @@ namespace MPDebugClient
 			String strLogLine = String.Format( "{0}", query.s1 );
 			String strColumn = query.s2;
 			String strPrevLine = query.s3;
-			// Builds "[PST:col,line]"; with no previous line, 1 is used, e.g. s1 "x", s2 "5", s3
-			// "" gives "x[PST:5,1]".
+			// Builds "[PST:line,col]" from s2, the PST line, and s3, its column, the order that
+			// listViewNC_MouseDoubleClick reads; with no column, 1 is used, e.g. s1 "x", s2 "5",
+			// s3 "" gives "x[PST:5,1]".
 			if( strColumn != "" )
 			{
 				if( strPrevLine != "" )
