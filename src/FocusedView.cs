@@ -208,15 +208,15 @@ namespace MPDebugClient
 				// expects an earlier false call. Otherwise _OldEventMask is 0.
 				if (bAllowDraw)
 				{
-					SendMessage(new HandleRef(FocusedTextBox, base.Handle), 11, 1, 0);
-					SendMessage(new HandleRef(FocusedTextBox, base.Handle), 1073, 0, _OldEventMask);
+					SendMessage(new HandleRef(FocusedTextBox, FocusedTextBox.Handle), 11, 1, 0);
+					SendMessage(new HandleRef(FocusedTextBox, FocusedTextBox.Handle), 1073, 0, _OldEventMask);
 				}
 				else
 				{
 					// Setting the mask to 0 returns the previous mask, which is kept for the
 					// restore.
-					_OldEventMask = SendMessage(new HandleRef(FocusedTextBox, base.Handle), 1073, 0, 0);
-					SendMessage(new HandleRef(FocusedTextBox, base.Handle), 11, 0, 0);
+					_OldEventMask = SendMessage(new HandleRef(FocusedTextBox, FocusedTextBox.Handle), 1073, 0, 0);
+					SendMessage(new HandleRef(FocusedTextBox, FocusedTextBox.Handle), 11, 0, 0);
 					Refresh();
 				}
 			}
