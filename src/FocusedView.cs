@@ -259,11 +259,11 @@ namespace MPDebugClient
 
 		protected virtual void FocusedTextBox_Click(object sender, EventArgs e)
 		{
-			// The Windows control refuses the replacement while read-only; Mono's replaces the
-			// text all the same, which would delete what a click-and-drag selects.
+			// A click clears the selection of an editable box (a run makes the views editable while
+			// it holds their drawing) and leaves the text; a read-only box keeps its selection.
 			if (!FocusedTextBox.ReadOnly)
 			{
-				FocusedTextBox.SelectedText = "";
+				FocusedTextBox.SelectionLength = 0;
 			}
 		}
 

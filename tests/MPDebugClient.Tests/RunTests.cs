@@ -159,6 +159,10 @@ namespace MPDebugClient.Tests
 				MainWindow.Invoke(form.m_PSTFormView, "FocusedTextBox_DoubleClick", null, null);
 				Assert.Equal("seq", pst.SelectedText);
 				Assert.Equal(text, pst.Text);
+				form.m_PSTFormView.AllowDrawingRichTextBox(false, true);
+				MainWindow.Invoke(form.m_PSTFormView, "FocusedTextBox_Click", null, null);
+				Assert.Equal(0, pst.SelectionLength);
+				Assert.Equal(text, pst.Text);
 			}
 		}
 	}
