@@ -196,8 +196,7 @@ namespace MPDebugClient
 		}
 
 		/// <summary>
-		/// The literal 11 is WM_SETREDRAW and 1073 is EM_SETEVENTMASK. This only acts while
-		/// running, and it always returns true.
+		/// This only acts while running, and it always returns true.
 		/// </summary>
 		public bool AllowDrawingRichTextBox(bool bAllowDraw, bool bRunning)
 		{
@@ -208,15 +207,15 @@ namespace MPDebugClient
 				// expects an earlier false call. Otherwise _OldEventMask is 0.
 				if (bAllowDraw)
 				{
-					SendMessage(new HandleRef(FocusedTextBox, FocusedTextBox.Handle), 11, 1, 0);
-					SendMessage(new HandleRef(FocusedTextBox, FocusedTextBox.Handle), 1073, 0, _OldEventMask);
+					SendMessage(new HandleRef(FocusedTextBox, FocusedTextBox.Handle), WM_SETREDRAW, 1, 0);
+					SendMessage(new HandleRef(FocusedTextBox, FocusedTextBox.Handle), EM_SETEVENTMASK, 0, _OldEventMask);
 				}
 				else
 				{
 					// Setting the mask to 0 returns the previous mask, which is kept for the
 					// restore.
-					_OldEventMask = SendMessage(new HandleRef(FocusedTextBox, FocusedTextBox.Handle), 1073, 0, 0);
-					SendMessage(new HandleRef(FocusedTextBox, FocusedTextBox.Handle), 11, 0, 0);
+					_OldEventMask = SendMessage(new HandleRef(FocusedTextBox, FocusedTextBox.Handle), EM_SETEVENTMASK, 0, 0);
+					SendMessage(new HandleRef(FocusedTextBox, FocusedTextBox.Handle), WM_SETREDRAW, 0, 0);
 					Refresh();
 				}
 			}
