@@ -5,6 +5,7 @@ using MPDebugClient.Properties;
 
 using DebuggingClientServerShared;
 using VelsaTo.QualityControl.UpdateManager;
+using MPDebugClient.LocalStrings;
 
 namespace MPDebugClient
 {
@@ -35,20 +36,20 @@ namespace MPDebugClient
             // Save initial font
             m_font = this.fontButton.Font;
 
-            this.Text = string.Format(_ResourceReader.GetString(1049));
-            this.textBoxDescription.Text = string.Format(_ResourceReader.GetString(1047));
-            this.fontButton.Text = string.Format(_ResourceReader.GetString(1048));
+            this.Text = string.Format(_ResourceReader.GetString((int)LocalizedString.eLabelConfiguration));
+            this.textBoxDescription.Text = string.Format(_ResourceReader.GetString((int)LocalizedString.eLabelConfigurationDescription1));
+            this.fontButton.Text = string.Format(_ResourceReader.GetString((int)LocalizedString.eBtnConfigurationSelectFont));
 
-            chkBoxNCLineBuilding.Text = string.Format(_ResourceReader.GetString(1089));
-            this.groupBoxNC.Text = string.Format(_ResourceReader.GetString(1097));
+            chkBoxNCLineBuilding.Text = string.Format(_ResourceReader.GetString((int)LocalizedString.eLabelchkBoxNCLineBuilding));
+            this.groupBoxNC.Text = string.Format(_ResourceReader.GetString((int)LocalizedString.eLabelGroupBoxNC));
             // These indices overwrite the six designer items in their existing order, so only the
             // labels change. Index 5 is the last valid one.
-            chkListNCColumns.Items[0] = string.Format(_ResourceReader.GetString(1052));
-            chkListNCColumns.Items[1] = string.Format(_ResourceReader.GetString(1054));
-            chkListNCColumns.Items[2] = string.Format(_ResourceReader.GetString(1055));
-            chkListNCColumns.Items[3] = string.Format(_ResourceReader.GetString(1056));
-            chkListNCColumns.Items[4] = string.Format(_ResourceReader.GetString(1057));
-            chkListNCColumns.Items[5] = string.Format(_ResourceReader.GetString(1087));
+            chkListNCColumns.Items[0] = string.Format(_ResourceReader.GetString((int)LocalizedString.eLabelNCHeaderCol0));
+            chkListNCColumns.Items[1] = string.Format(_ResourceReader.GetString((int)LocalizedString.eLabelNCHeaderCol1));
+            chkListNCColumns.Items[2] = string.Format(_ResourceReader.GetString((int)LocalizedString.eLabelNCHeaderCol2));
+            chkListNCColumns.Items[3] = string.Format(_ResourceReader.GetString((int)LocalizedString.eLabelNCHeaderCol3));
+            chkListNCColumns.Items[4] = string.Format(_ResourceReader.GetString((int)LocalizedString.eLabelNCHeaderCol4));
+            chkListNCColumns.Items[5] = string.Format(_ResourceReader.GetString((int)LocalizedString.eLabelNCHeaderCol5));
 
             // We "layer on top" of mainForms config location file, we "layer on top we don't overwrite the last of the main one.
             Point savedLocation = this.Location;

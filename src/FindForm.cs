@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using MPDebugClient.Properties;
 
 using VelsaTo.QualityControl.UpdateManager;
+using MPDebugClient.LocalStrings;
 
 namespace MPDebugClient
 {
@@ -28,8 +29,8 @@ namespace MPDebugClient
             // This may be null. The Find button then only saves the position and hides.
             findTextHandler = findDelegate;
 
-            this.Text = string.Format(_ResourceReader.GetString(1050));
-            this.findFormFindButton.Text = string.Format(_ResourceReader.GetString(1051));
+            this.Text = string.Format(_ResourceReader.GetString((int)LocalizedString.eLabelFind));
+            this.findFormFindButton.Text = string.Format(_ResourceReader.GetString((int)LocalizedString.eBtnFindFind));
 
             // We "layer on top" of mainForms config location file, we "layer on top we don't overwrite the last of the main one.
             Point savedLocation = this.Location;

@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using VelsaTo.QualityControl.UpdateManager;
 using DebugInterface;
+using MPDebugClient.LocalStrings;
 
 namespace MPDebugClient
 {
@@ -99,8 +100,8 @@ namespace MPDebugClient
 			_ResourceReader = resourceReader;
 			m_debugServer = serverInterface;
 			// Replaces the designer captions with text from the resource reader.
-			menuAddWatch.Text = string.Format(_ResourceReader.GetString(1028));
-			menuToggleBreakpoint.Text = string.Format(_ResourceReader.GetString(1027));
+			menuAddWatch.Text = string.Format(_ResourceReader.GetString((int)LocalizedString.eMenuDebugAddWatch));
+			menuToggleBreakpoint.Text = string.Format(_ResourceReader.GetString((int)LocalizedString.eMenuDebugToggleBreakpoint));
 		}
 
 		/// <summary>

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using DebugInterface;
 using VelsaTo.QualityControl.UpdateManager;
 using MPDebugClient.Properties;
+using MPDebugClient.LocalStrings;
 
 namespace MPDebugClient
 {
@@ -91,20 +92,20 @@ namespace MPDebugClient
 			m_focusedView = m_PSTFormView;
 			m_PSTFormView.FocusedTextBox.Text = ReadFile(args, 0);
 			m_NCIFormView.FocusedTextBox.Text = ReadFile(args, 1);
-			InitializeView(m_PSTFormView, 1006);
-			InitializeView(m_NCIFormView, 1005);
-			InitializeView(m_NCFormView, 1004);
-			InitializeView(m_ERRFormView, 1003);
+			InitializeView(m_PSTFormView, LocalizedString.eLabelFormTitlePST);
+			InitializeView(m_NCIFormView, LocalizedString.eLabelFormTitleNCI);
+			InitializeView(m_NCFormView, LocalizedString.eLabelFormTitleNC);
+			InitializeView(m_ERRFormView, LocalizedString.eLabelFormTitleERR);
 			m_NCFormView.OnMoveFocusPST += MoveFocusPST;
 			m_NCFormView.OnMoveFocusNCI += MoveFocusNCI;
 			m_ERRFormView.OnMoveFocusPST += MoveFocusPST;
 			m_ERRFormView.OnMoveFocusNCI += MoveFocusNCI;
 		}
 
-		private void InitializeView(FocusedView view, int titleId)
+		private void InitializeView(FocusedView view, LocalizedString title)
 		{
 			view.MdiParent = this;
-			view.Text = _ResourceReader.GetString(titleId);
+			view.Text = _ResourceReader.GetString((int)title);
 			// Sets only ReadOnly while no run is under way.
 			view.AllowDrawingRichTextBox(true, false);
 		}
@@ -124,7 +125,7 @@ namespace MPDebugClient
 
 		private void ShowError(string message)
 		{
-			MessageBox.Show(this, message, _ResourceReader.GetString(1002), MessageBoxButtons.OK, MessageBoxIcon.Error);
+			MessageBox.Show(this, message, _ResourceReader.GetString((int)LocalizedString.eMsgDebugClientError), MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
 		protected override void OnLoad(EventArgs e)
@@ -374,7 +375,7 @@ namespace MPDebugClient
 			}
 			if (!match.Success)
 			{
-				MessageBox.Show(this, _ResourceReader.GetString(1091), _ResourceReader.GetString(1002));
+				MessageBox.Show(this, _ResourceReader.GetString((int)LocalizedString.eLabelBadWatch), _ResourceReader.GetString((int)LocalizedString.eMsgDebugClientError));
 				return;
 			}
 			watchList.Items.Add(new ListViewItem(new string[] { match.Value, "" }));
@@ -414,7 +415,7 @@ namespace MPDebugClient
 			int nFound = m_strFind != "" ? textBox.Find(m_strFind, nStart, RichTextBoxFinds.None) : -1;
 			if (nFound < 0)
 			{
-				MessageBox.Show(this, _ResourceReader.GetString(1011), _ResourceReader.GetString(1002));
+				MessageBox.Show(this, _ResourceReader.GetString((int)LocalizedString.eMsgSearchTextNotFound), _ResourceReader.GetString((int)LocalizedString.eMsgDebugClientError));
 				return;
 			}
 			textBox.Select(nFound, m_strFind.Length);
@@ -449,9 +450,9 @@ namespace MPDebugClient
 			m_NCIFormView?.UpdatelineColumnTimer();
 		}
 
-		private ToolStripMenuItem MenuItem(int textId, Keys shortcutKeys, EventHandler onClick)
+		private ToolStripMenuItem MenuItem(LocalizedString text, Keys shortcutKeys, EventHandler onClick)
 		{
-			ToolStripMenuItem item = new ToolStripMenuItem(_ResourceReader.GetString(textId), null, onClick);
+			ToolStripMenuItem item = new ToolStripMenuItem(_ResourceReader.GetString((int)text), null, onClick);
 			item.ShortcutKeys = shortcutKeys;
 			return item;
 		}
@@ -460,31 +461,31 @@ namespace MPDebugClient
 		{
 			menuStrip = new MenuStrip();
 			toolStrip = new ToolStrip();
-			findButton = new ToolStripButton(_ResourceReader.GetString(1081), null, findButton_Click);
-			findAgainButton = new ToolStripButton(_ResourceReader.GetString(1082), null, findAgainButton_Click);
+			findButton = new ToolStripButton(_ResourceReader.GetString((int)LocalizedString.eLabelFindButtonToolTip), null, findButton_Click);
+			findAgainButton = new ToolStripButton(_ResourceReader.GetString((int)LocalizedString.eLabelFindAgainButtonToolTip), null, findAgainButton_Click);
 			watchList = new ListView();
 			lineColumnTimer = new Timer();
-			ToolStripMenuItem debugMenu = MenuItem(1019, Keys.None, null);
+			ToolStripMenuItem debugMenu = MenuItem(LocalizedString.eMenuDebug, Keys.None, null);
 			debugMenu.DropDownItems.AddRange(new ToolStripItem[] {
-				MenuItem(1024, Keys.F11, stepToolStripMenuItem_Click),
-				MenuItem(1020, Keys.F5, runToolStripMenuItem_Click),
-				MenuItem(1092, Keys.Control | Keys.F5, runTurboToolStripMenuItem_Click),
-				MenuItem(1023, Keys.Shift | Keys.F5, stopToolStripMenuItem_Click),
+				MenuItem(LocalizedString.eMenuDebugStepInto, Keys.F11, stepToolStripMenuItem_Click),
+				MenuItem(LocalizedString.eMenuDebugRun, Keys.F5, runToolStripMenuItem_Click),
+				MenuItem(LocalizedString.eMenuDebugRunTurbo, Keys.Control | Keys.F5, runTurboToolStripMenuItem_Click),
+				MenuItem(LocalizedString.eMenuDebugStop, Keys.Shift | Keys.F5, stopToolStripMenuItem_Click),
 				new ToolStripSeparator(),
-				MenuItem(1027, Keys.F9, toggleBreakpointToolStripMenuItem_Click),
-				MenuItem(1028, Keys.None, addwatchToolStripMenuItem_Click) });
-			ToolStripMenuItem viewMenu = MenuItem(1030, Keys.None, null);
+				MenuItem(LocalizedString.eMenuDebugToggleBreakpoint, Keys.F9, toggleBreakpointToolStripMenuItem_Click),
+				MenuItem(LocalizedString.eMenuDebugAddWatch, Keys.None, addwatchToolStripMenuItem_Click) });
+			ToolStripMenuItem viewMenu = MenuItem(LocalizedString.eMenuView, Keys.None, null);
 			viewMenu.DropDownItems.AddRange(new ToolStripItem[] {
-				MenuItem(1093, Keys.None, delegate { m_PSTFormView.Show(); }),
-				MenuItem(1095, Keys.None, delegate { m_NCIFormView.Show(); }),
-				MenuItem(1094, Keys.None, delegate { m_NCFormView.Show(); }),
-				MenuItem(1096, Keys.None, delegate { m_ERRFormView.Show(); }) });
-			menuStrip.Items.AddRange(new ToolStripItem[] { debugMenu, viewMenu, MenuItem(1029, Keys.None, configurationToolStripMenuItem_Click) });
+				MenuItem(LocalizedString.eMenuViewPST, Keys.None, delegate { m_PSTFormView.Show(); }),
+				MenuItem(LocalizedString.eMenuViewNCI, Keys.None, delegate { m_NCIFormView.Show(); }),
+				MenuItem(LocalizedString.eMenuViewNC, Keys.None, delegate { m_NCFormView.Show(); }),
+				MenuItem(LocalizedString.eMenuViewERR, Keys.None, delegate { m_ERRFormView.Show(); }) });
+			menuStrip.Items.AddRange(new ToolStripItem[] { debugMenu, viewMenu, MenuItem(LocalizedString.eMenuConfiguration, Keys.None, configurationToolStripMenuItem_Click) });
 			findButton.ToolTipText = findButton.Text;
 			findAgainButton.ToolTipText = findAgainButton.Text;
 			toolStrip.Items.AddRange(new ToolStripItem[] { findButton, findAgainButton });
-			watchList.Columns.Add(_ResourceReader.GetString(1083), 200);
-			watchList.Columns.Add(_ResourceReader.GetString(1084), 300);
+			watchList.Columns.Add(_ResourceReader.GetString((int)LocalizedString.eLabelWatchName), 200);
+			watchList.Columns.Add(_ResourceReader.GetString((int)LocalizedString.eLabelWatchForm), 300);
 			watchList.Dock = DockStyle.Bottom;
 			watchList.FullRowSelect = true;
 			watchList.Height = 110;

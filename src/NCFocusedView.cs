@@ -6,6 +6,7 @@ using DebugInterface;
 using System.Text;
 using VelsaTo.QualityControl.UpdateManager;
 using MPDebugClient.Properties;
+using MPDebugClient.LocalStrings;
 
 namespace MPDebugClient
 {
@@ -54,14 +55,14 @@ namespace MPDebugClient
 			// box is hidden with it.
 			currentStackTrace.Visible = ( columnHeaders[5].Width != 0 );
 
-			tabControlFocusedView.TabPages[0].Text = String.Format( _ResourceReader.GetString( 1059 ) ) + "1";
-			columnHeader0.Text = String.Format( _ResourceReader.GetString( 1052 ) );
-			columnHeader1.Text = String.Format( _ResourceReader.GetString( 1054 ) );
-			columnHeader2.Text = String.Format( _ResourceReader.GetString( 1055 ) );
-			columnHeader3.Text = String.Format( _ResourceReader.GetString( 1056 ) );
-			columnHeader4.Text = String.Format( _ResourceReader.GetString( 1057 ) );
-			columnHeader5.Text = String.Format( _ResourceReader.GetString( 1087 ) );
-			labelOutput.Text = String.Format( _ResourceReader.GetString( 1058 ) );
+			tabControlFocusedView.TabPages[0].Text = String.Format( _ResourceReader.GetString( (int)LocalizedString.eLabelTabName ) ) + "1";
+			columnHeader0.Text = String.Format( _ResourceReader.GetString( (int)LocalizedString.eLabelNCHeaderCol0 ) );
+			columnHeader1.Text = String.Format( _ResourceReader.GetString( (int)LocalizedString.eLabelNCHeaderCol1 ) );
+			columnHeader2.Text = String.Format( _ResourceReader.GetString( (int)LocalizedString.eLabelNCHeaderCol2 ) );
+			columnHeader3.Text = String.Format( _ResourceReader.GetString( (int)LocalizedString.eLabelNCHeaderCol3 ) );
+			columnHeader4.Text = String.Format( _ResourceReader.GetString( (int)LocalizedString.eLabelNCHeaderCol4 ) );
+			columnHeader5.Text = String.Format( _ResourceReader.GetString( (int)LocalizedString.eLabelNCHeaderCol5 ) );
+			labelOutput.Text = String.Format( _ResourceReader.GetString( (int)LocalizedString.eLabelNCCurrentOutput ) );
 			deleteTabToolStripMenuItem.Visible = true;
 		}
 
@@ -126,7 +127,7 @@ namespace MPDebugClient
 			// designer; later calls build a new tab.
 			if( s_nTab > 1 )
 			{
-				string strTabTitle = String.Format( _ResourceReader.GetString( 1059 ) ) + s_nTab.ToString();
+				string strTabTitle = String.Format( _ResourceReader.GetString( (int)LocalizedString.eLabelTabName ) ) + s_nTab.ToString();
 				ListView newList = new ListView();
 				newList.AllowColumnReorder = true;
 				ColumnHeader columnHeaderTab0 = new ColumnHeader();
@@ -139,7 +140,7 @@ namespace MPDebugClient
 				newList.Dock = DockStyle.Fill;
 				newList.FullRowSelect = true;
 				newList.Location = new System.Drawing.Point( 3, 3 );
-				newList.Name = String.Format( _ResourceReader.GetString( 1004 ) );
+				newList.Name = String.Format( _ResourceReader.GetString( (int)LocalizedString.eLabelFormTitleNC ) );
 				newList.Size = new System.Drawing.Size( 428, 186 );
 				newList.TabIndex = 0;
 				newList.UseCompatibleStateImageBehavior = false;
@@ -148,19 +149,19 @@ namespace MPDebugClient
 				newList.Enter += new System.EventHandler( listViewNC_Enter );
 				newList.GotFocus += new System.EventHandler( listViewNC_Enter );
 				newList.MouseDoubleClick += new MouseEventHandler( listViewNC_MouseDoubleClick );
-				columnHeaderTab0.Text = String.Format( _ResourceReader.GetString( 1052 ) );
+				columnHeaderTab0.Text = String.Format( _ResourceReader.GetString( (int)LocalizedString.eLabelNCHeaderCol0 ) );
 				// New tabs copy the current widths of the first list, so hidden columns stay
 				// hidden.
 				columnHeaderTab0.Width = columnHeader0.Width;
-				columnHeaderTab1.Text = String.Format( _ResourceReader.GetString( 1054 ) );
+				columnHeaderTab1.Text = String.Format( _ResourceReader.GetString( (int)LocalizedString.eLabelNCHeaderCol1 ) );
 				columnHeaderTab1.Width = columnHeader1.Width;
-				columnHeaderTab2.Text = String.Format( _ResourceReader.GetString( 1055 ) );
+				columnHeaderTab2.Text = String.Format( _ResourceReader.GetString( (int)LocalizedString.eLabelNCHeaderCol2 ) );
 				columnHeaderTab2.Width = columnHeader2.Width;
-				columnHeaderTab3.Text = String.Format( _ResourceReader.GetString( 1056 ) );
+				columnHeaderTab3.Text = String.Format( _ResourceReader.GetString( (int)LocalizedString.eLabelNCHeaderCol3 ) );
 				columnHeaderTab3.Width = columnHeader3.Width;
-				columnHeaderTab4.Text = String.Format( _ResourceReader.GetString( 1057 ) );
+				columnHeaderTab4.Text = String.Format( _ResourceReader.GetString( (int)LocalizedString.eLabelNCHeaderCol4 ) );
 				columnHeaderTab4.Width = columnHeader4.Width;
-				columnHeaderTab5.Text = String.Format( _ResourceReader.GetString( 1087 ) );
+				columnHeaderTab5.Text = String.Format( _ResourceReader.GetString( (int)LocalizedString.eLabelNCHeaderCol5 ) );
 				columnHeaderTab5.Width = columnHeader5.Width;
 				TabPage newTP = new TabPage();
 				newTP.Controls.Add( newList );
