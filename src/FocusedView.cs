@@ -152,17 +152,17 @@ namespace MPDebugClient
 		{
 			// Registers this window as the parent's focused view. Find and Find Again are turned
 			// off only while that view is the NC form view.
-			MPDebugClientForm mPDebugClientForm = (MPDebugClientForm)base.MdiParent;
-			mPDebugClientForm.m_focusedView = this;
-			if (mPDebugClientForm.m_focusedView != null && mPDebugClientForm.m_focusedView == mPDebugClientForm.m_NCFormView)
+			MPDebugClientForm MDIParent = (MPDebugClientForm)base.MdiParent;
+			MDIParent.m_focusedView = this;
+			if (MDIParent.m_focusedView != null && MDIParent.m_focusedView == MDIParent.m_NCFormView)
 			{
-				mPDebugClientForm.findButton.Enabled = false;
-				mPDebugClientForm.findAgainButton.Enabled = false;
+				MDIParent.findButton.Enabled = false;
+				MDIParent.findAgainButton.Enabled = false;
 			}
 			else
 			{
-				mPDebugClientForm.findButton.Enabled = true;
-				mPDebugClientForm.findAgainButton.Enabled = true;
+				MDIParent.findButton.Enabled = true;
+				MDIParent.findAgainButton.Enabled = true;
 			}
 		}
 
@@ -189,11 +189,11 @@ namespace MPDebugClient
 				// Select, not SelectionStart, for Mono, as in menuAddWatch_Click.
 				FocusedTextBox.Select(m_mouseChar, 0);
 			}
-			MPDebugClientForm mPDebugClientForm = (MPDebugClientForm)base.MdiParent;
+			MPDebugClientForm MDIParent = (MPDebugClientForm)base.MdiParent;
 			// Marks this window as the focused view before handing over, since the menu can open
 			// without the text box getting Enter.
-			mPDebugClientForm.m_focusedView = this;
-			mPDebugClientForm.toggleBreakpointToolStripMenuItem_Click(sender, e);
+			MDIParent.m_focusedView = this;
+			MDIParent.toggleBreakpointToolStripMenuItem_Click(sender, e);
 		}
 
 		/// <summary>
@@ -273,79 +273,79 @@ namespace MPDebugClient
 			// '$'. For example, selecting "foo_bar " in "a = foo_bar + 1" (start 4, length 8)
 			// gives start 4, end 10, length 7, which is "foo_bar".
 			Regex regex = new Regex("[_a-zA-Z0-9$]");
-			int num = FocusedTextBox.SelectionStart;
-			// num2 is the inclusive end, so an empty selection at index 0 gives -1 and returns.
-			int num2 = num + FocusedTextBox.SelectionLength - 1;
-			if (num >= FocusedTextBox.TextLength || num2 < 0)
+			int start = FocusedTextBox.SelectionStart;
+			// end is the inclusive end, so an empty selection at index 0 gives -1 and returns.
+			int end = start + FocusedTextBox.SelectionLength - 1;
+			if (start >= FocusedTextBox.TextLength || end < 0)
 			{
 				return;
 			}
-			int i = 0;
-			int num3 = 0;
-			bool flag = regex.IsMatch(FocusedTextBox.Text.Substring(num, 1));
-			bool flag2 = regex.IsMatch(FocusedTextBox.Text.Substring(num2, 1));
-			if (flag || flag2)
+			int startOffset = 0;
+			int endOffset = 0;
+			bool startIsIdentifier = regex.IsMatch(FocusedTextBox.Text.Substring(start, 1));
+			bool endIsIdentifier = regex.IsMatch(FocusedTextBox.Text.Substring(end, 1));
+			if (startIsIdentifier || endIsIdentifier)
 			{
-				if (flag)
+				if (startIsIdentifier)
 				{
 					// The start character is part of an identifier, so this walks left to where
 					// the identifier begins.
-					while (num + i > 0)
+					while (start + startOffset > 0)
 					{
-						if (!regex.IsMatch(FocusedTextBox.Text.Substring(num + i, 1)))
+						if (!regex.IsMatch(FocusedTextBox.Text.Substring(start + startOffset, 1)))
 						{
-							num += i + 1;
+							start += startOffset + 1;
 							break;
 						}
-						i--;
+						startOffset--;
 					}
 				}
 				else
 				{
 					// The start character is not part of an identifier, so this skips forward to
 					// the first one inside the selection.
-					while (num + i <= num2 && num + i < FocusedTextBox.TextLength)
+					while (start + startOffset <= end && start + startOffset < FocusedTextBox.TextLength)
 					{
-						if (regex.IsMatch(FocusedTextBox.Text.Substring(num + i, 1)))
+						if (regex.IsMatch(FocusedTextBox.Text.Substring(start + startOffset, 1)))
 						{
-							num += i;
-							flag = true;
+							start += startOffset;
+							startIsIdentifier = true;
 							break;
 						}
-						i++;
+						startOffset++;
 					}
 				}
 				// If neither end is an identifier character, the selection is set back unchanged.
-				if (flag)
+				if (startIsIdentifier)
 				{
-					if (flag2)
+					if (endIsIdentifier)
 					{
-						while (num2 + num3 < FocusedTextBox.TextLength)
+						while (end + endOffset < FocusedTextBox.TextLength)
 						{
-							if (!regex.IsMatch(FocusedTextBox.Text.Substring(num2 + num3, 1)))
+							if (!regex.IsMatch(FocusedTextBox.Text.Substring(end + endOffset, 1)))
 							{
-								num2 += num3 - 1;
+								end += endOffset - 1;
 								break;
 							}
-							num3++;
+							endOffset++;
 						}
 					}
 					else
 					{
-						while (num2 + num3 >= num && num2 + num3 > 0)
+						while (end + endOffset >= start && end + endOffset > 0)
 						{
-							if (regex.IsMatch(FocusedTextBox.Text.Substring(num2 + num3, 1)))
+							if (regex.IsMatch(FocusedTextBox.Text.Substring(end + endOffset, 1)))
 							{
-								num2 += num3;
+								end += endOffset;
 								break;
 							}
-							num3--;
+							endOffset--;
 						}
 					}
 				}
 			}
-			FocusedTextBox.SelectionStart = num;
-			FocusedTextBox.SelectionLength = num2 + 1 - num;
+			FocusedTextBox.SelectionStart = start;
+			FocusedTextBox.SelectionLength = end + 1 - start;
 		}
 
 		protected virtual void OnFocusedViewMoveFocusPST(int nLine, int nColumn)

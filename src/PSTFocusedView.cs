@@ -53,10 +53,10 @@ namespace MPDebugClient
 		{
 			if (!FocusedTextBox.IsDisposed)
 			{
-				int lineFromCharIndex = FocusedTextBox.GetLineFromCharIndex(FocusedTextBox.SelectionStart);
+				int line = FocusedTextBox.GetLineFromCharIndex(FocusedTextBox.SelectionStart);
 				// Both values are 1-based, so a caret at the start of the text shows "1:1".
-				int num = FocusedTextBox.SelectionStart - FocusedTextBox.GetFirstCharIndexOfCurrentLine() + 1;
-				statusText.Text = $"{lineFromCharIndex + 1}:{num}";
+				int column = FocusedTextBox.SelectionStart - FocusedTextBox.GetFirstCharIndexOfCurrentLine() + 1;
+				statusText.Text = $"{line + 1}:{column}";
 			}
 		}
 
