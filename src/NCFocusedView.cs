@@ -223,20 +223,20 @@ namespace MPDebugClient
 			}
 			item.SubItems.Add( output ); // robot line
 			String strLogLine = String.Format( "{0}", query.s1 );
-			String strColumn = query.s2;
-			String strPrevLine = query.s3;
+			String strPSTLine = query.s2;
+			String strPSTColumn = query.s3;
 			// Builds "[PST:line,col]" from s2, the PST line, and s3, its column, the order that
 			// listViewNC_MouseDoubleClick reads; with no column, 1 is used, e.g. s1 "x", s2 "5",
 			// s3 "" gives "x[PST:5,1]".
-			if( strColumn != "" )
+			if( strPSTLine != "" )
 			{
-				if( strPrevLine != "" )
+				if( strPSTColumn != "" )
 				{
-					strLogLine += String.Format( "[PST:{0},{1}]", strColumn, strPrevLine );
+					strLogLine += String.Format( "[PST:{0},{1}]", strPSTLine, strPSTColumn );
 				}
 				else
 				{
-					strLogLine += String.Format( "[PST:{0},1]", strColumn );
+					strLogLine += String.Format( "[PST:{0},1]", strPSTLine );
 				}
 			}
 			if( bTrimS5 && MDIParent.GetNCLineBuilding() )
