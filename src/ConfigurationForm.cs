@@ -53,7 +53,6 @@ namespace MPDebugClient
 
             // We "layer on top" of mainForms config location file, we "layer on top we don't overwrite the last of the main one.
             Point savedLocation = this.Location;
-            Point registeredLocation = Settings.Default.configurationViewLocation;
             this.Location = Settings.Default.configurationViewLocation;
 
             // It is possible, through using dual monitor resolution switching, or using Windows remote to a machine with a smaller 
@@ -84,7 +83,7 @@ namespace MPDebugClient
                 // Settings.Default.debuggerTextFont.
                 fontButton.Font = dialog.Font;
                 // Adjust button height to keep OK button from appearing over the Font button
-                fontButton.Height = (Int32)((float)fontButton.Font.Height * 1.25);
+                fontButton.Height = (Int32)(fontButton.Font.Height * 1.25);
                 m_font = fontButton.Font;
             }
         }

@@ -34,7 +34,6 @@ namespace MPDebugClient
 
             // We "layer on top" of mainForms config location file, we "layer on top we don't overwrite the last of the main one.
             Point savedLocation = this.Location;
-            Point registeredLocation = Settings.Default.findViewLocation;
             this.Location = Settings.Default.findViewLocation;
 
             // It is possible, through using dual monitor resolution switching, or using Windows remote to a machine with a smaller 
