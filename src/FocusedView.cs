@@ -152,7 +152,7 @@ namespace MPDebugClient
 		{
 			// Registers this window as the parent's focused view. Find and Find Again are turned
 			// off only while that view is the NC form view.
-			MPDebugClientForm MDIParent = (MPDebugClientForm)base.MdiParent;
+			MPDebugClientForm MDIParent = (MPDebugClientForm)MdiParent;
 			MDIParent.m_focusedView = this;
 			if (MDIParent.m_focusedView != null && MDIParent.m_focusedView == MDIParent.m_NCFormView)
 			{
@@ -179,7 +179,7 @@ namespace MPDebugClient
 			{
 				FocusedTextBox.Select(m_mouseChar, 0);
 			}
-			((MPDebugClientForm)base.MdiParent).addwatchToolStripMenuItem_Click(sender, e);
+			((MPDebugClientForm)MdiParent).addwatchToolStripMenuItem_Click(sender, e);
 		}
 
 		private void menuToggleBreakpoint_Click(object sender, EventArgs e)
@@ -189,7 +189,7 @@ namespace MPDebugClient
 				// Select, not SelectionStart, for Mono, as in menuAddWatch_Click.
 				FocusedTextBox.Select(m_mouseChar, 0);
 			}
-			MPDebugClientForm MDIParent = (MPDebugClientForm)base.MdiParent;
+			MPDebugClientForm MDIParent = (MPDebugClientForm)MdiParent;
 			// Marks this window as the focused view before handing over, since the menu can open
 			// without the text box getting Enter.
 			MDIParent.m_focusedView = this;

@@ -18,8 +18,8 @@ namespace MPDebugClient
 		{
 			// Hides Add Watch, leaving Toggle Breakpoint.
 			SetContextMenu(isNci: true);
-			base.Location = Settings.Default.NCIWindowLocation;
-			base.Size = Settings.Default.NCIWindowClientSize;
+			Location = Settings.Default.NCIWindowLocation;
+			Size = Settings.Default.NCIWindowClientSize;
 		}
 
 		protected override void FocusedView_FormClosing(object sender, FormClosingEventArgs e)
@@ -28,24 +28,24 @@ namespace MPDebugClient
 			// visibility, and drop the parent's reference.
 			if (e.CloseReason == CloseReason.UserClosing)
 			{
-				base.Visible = false;
+				Visible = false;
 				Hide();
 				e.Cancel = true;
 				return;
 			}
-			Settings.Default.nciViewIsVisible = base.Visible;
-			Settings.Default.NCIWindowLocation = base.Location;
-			if (base.WindowState == FormWindowState.Normal)
+			Settings.Default.nciViewIsVisible = Visible;
+			Settings.Default.NCIWindowLocation = Location;
+			if (WindowState == FormWindowState.Normal)
 			{
-				Settings.Default.NCIWindowClientSize = base.Size;
+				Settings.Default.NCIWindowClientSize = Size;
 			}
 			else
 			{
 				// When maximized or minimized, the normal size is stored.
-				Settings.Default.NCIWindowClientSize = base.RestoreBounds.Size;
+				Settings.Default.NCIWindowClientSize = RestoreBounds.Size;
 			}
 			Settings.Default.Save();
-			((MPDebugClientForm)base.MdiParent).m_NCIFormView = null;
+			((MPDebugClientForm)MdiParent).m_NCIFormView = null;
 		}
 
 		public override void UpdateCursorLocations()

@@ -18,8 +18,8 @@ namespace MPDebugClient
 		{
 			SetContextMenu(isNci: false);
 			// The saved position takes effect because the designer sets StartPosition to Manual.
-			base.Location = Settings.Default.PSTWindowLocation;
-			base.Size = Settings.Default.PSTWindowClientSize;
+			Location = Settings.Default.PSTWindowLocation;
+			Size = Settings.Default.PSTWindowClientSize;
 		}
 
 		protected override void FocusedView_FormClosing(object sender, FormClosingEventArgs e)
@@ -28,25 +28,25 @@ namespace MPDebugClient
 			// reasons save the settings and drop the parent's reference.
 			if (e.CloseReason == CloseReason.UserClosing)
 			{
-				base.Visible = false;
+				Visible = false;
 				Hide();
 				e.Cancel = true;
 				return;
 			}
-			Settings.Default.pstViewIsVisible = base.Visible;
-			Settings.Default.PSTWindowLocation = base.Location;
-			if (base.WindowState == FormWindowState.Normal)
+			Settings.Default.pstViewIsVisible = Visible;
+			Settings.Default.PSTWindowLocation = Location;
+			if (WindowState == FormWindowState.Normal)
 			{
-				Settings.Default.PSTWindowClientSize = base.Size;
+				Settings.Default.PSTWindowClientSize = Size;
 			}
 			else
 			{
 				// When maximized or minimized, the normal size is stored so a restart does not
 				// open at the full or minimized size.
-				Settings.Default.PSTWindowClientSize = base.RestoreBounds.Size;
+				Settings.Default.PSTWindowClientSize = RestoreBounds.Size;
 			}
 			Settings.Default.Save();
-			((MPDebugClientForm)base.MdiParent).m_PSTFormView = null;
+			((MPDebugClientForm)MdiParent).m_PSTFormView = null;
 		}
 
 		public override void UpdateCursorLocations()
